@@ -1,0 +1,38 @@
+using UnityEngine;
+using System;
+using UnityEngine.UI;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;
+[System.Serializable]
+public class SM_animRandomizer : MonoBehaviour
+{
+    public AnimationClip[] animList;
+
+    public AnimationClip actualAnim;
+
+    public float minSpeed;
+
+    public float maxSpeed;
+
+    public SM_animRandomizer()
+    {
+        minSpeed = 0.7f;
+        maxSpeed = 1.5f;
+    }
+
+    // Use this for initialization
+    public virtual void Start()
+    {
+        // The integer Range excludes its upper bound, so the index runs from 0 to Length-1.
+        // animList must hold at least one clip.
+        float picker = Mathf.Round(UnityEngine.Random.Range(0, animList.Length));
+        actualAnim = animList[(int) picker];
+        GetComponent<Animation>().Play(actualAnim.name);
+        // The float Range includes both ends, so the speed lies between 0.7 and 1.5 by default.
+        GetComponent<Animation>()[actualAnim.name].speed = UnityEngine.Random.Range(minSpeed, maxSpeed);
+    }
+
+    public virtual void Main()
+    {
+    }
+}
