@@ -591,6 +591,7 @@ public class PlayerBike_Script: MonoBehaviour
 		disForSideCars = (int)((this.transform.position.z) - startPosForSideCars) ;
 		if(disForSideCars > 500){
 			disForSideCars = 0 ;
+			placeVehicleOnSides();
 			startPosForSideCars = (int)(this.transform.position.z) ;
 		}
         SpeedShow.text = CurrentSpeed.ToString();

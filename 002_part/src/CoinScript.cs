@@ -87,6 +87,7 @@ public class CoinScript : MonoBehaviour
 							if(boostCheck)
 								{
 									boostCheck = false;
+									BoostFunc();
 
 								}else{
 									boostCheck = true;

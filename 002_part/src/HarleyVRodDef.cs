@@ -64,6 +64,7 @@ public class HarleyVRodDef : MonoBehaviour {
         coinsCount = 0;
         score = 0;
         distance = 0;
+        bestScore = PlayerPrefs.GetInt(GameControl.BEST_SCORE_KEY);
         ScoreText.text = distance.ToString();
         ScoreText1.text = distance.ToString();
        PowerScript.InputCheck1 = true;
@@ -125,10 +126,12 @@ public class HarleyVRodDef : MonoBehaviour {
 
         CoinsText.text = coinsCount.ToString();
         CoinsText1.text = coinsCount.ToString();
-        // bestScore is held only in the static field here.
-        if (distance >= bestScore)
+        // A beaten best score is saved for the menu's Highscore.
+        if (distance > bestScore)
         {
             bestScore = distance;
+            PlayerPrefs.SetInt(GameControl.BEST_SCORE_KEY, (int)bestScore);
+            PlayerPrefs.Save();
         }
       
 }

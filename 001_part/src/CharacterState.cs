@@ -1,0 +1,7 @@
+/// <summary>
+/// The rider's state on the bike.
+/// </summary>
+public enum CharacterState
+{
+    Idle
+}
