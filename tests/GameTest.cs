@@ -52,6 +52,10 @@ public abstract class GameTest : IDisposable
     protected static int Count(string name) => EngineHost.Scene().Count(g => g.name == name && g.activeInHierarchy);
     protected static bool Printed(string line) => EngineHost.Printed.Contains(line);
 
+    /// <summary>A private field of a script, for state no screen shows.</summary>
+    protected static T Field<T>(object script, string name) =>
+        (T)script.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(script);
+
     /// <summary>A fresh save with these values, as a previous session would leave it.</summary>
     protected void Saved(params (string key, object value)[] values)
     {
