@@ -22,6 +22,7 @@ public static class Scenes
     {
         var g = new GameObject(name) { tag = tag };
         g.transform.parent = parent;
+        g.transform.localPosition = Vector3.zero;
         g.SetActive(active);
         return g;
     }

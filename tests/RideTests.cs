@@ -1,0 +1,266 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class RideTests : GameTest
+{
+    static GameObject Bike => Obj("HayabusaBike");
+    static Transform Part(string name) => Bike.transform.Find(name);
+    static GameObject[] All(string name) => EngineHost.Scene().Where(g => g.name == name).ToArray();
+
+    // A pooled lane car put beside or ahead of the bike, as the placement does.
+    static GameObject PlaceCar(float dx, float dz)
+    {
+        var bike = Bike.transform.position;
+        var car = All("AccordCar(Clone)").Last(g => !g.activeSelf);
+        car.transform.position = new Vector3(bike.x + dx, -37, bike.z + dz);
+        car.GetComponent<AccordAIScript>().setPosition(CarDirection.Normal);
+        return car;
+    }
+
+    // The player steers onto an item lying ahead.
+    static void SteerOnto(GameObject item, float ahead) =>
+        item.transform.position = Bike.transform.position + new Vector3(0, 1, ahead);
+
+    [Fact]
+    public void R1_TheBikeSpeedsUpSteersLeansBrakesAndShiftsGears()
+    {
+        Play("load BikeRacing", "wait 0.05");
+        Assert.Equal(new[] { "HayabusaBike" }, new[] { "HarleyVRodDef", "HarleyVRodRed", "HayabusaBike", "HayabusaBikeBlue" }.Where(Shown));
+        Assert.False(Part("Sound").gameObject.activeSelf);
+        Assert.False(Part("Spark").gameObject.activeSelf);
+
+        Play("wait 3");
+        var script = Bike.GetComponent<PlayerBike_Script>();
+        Assert.InRange(PlayerBike_Script.CurrentSpeed, 95, 110);
+        Assert.Equal(PlayerBike_Script.CurrentSpeed.ToString(), Text("SpeedShow"));
+        Assert.Equal(Text("SpeedShow"), Text("LeftSpeedShow"));
+        Assert.True(Part("Sound").gameObject.activeSelf);
+        Assert.True(Part("Spark").gameObject.activeSelf);
+        Assert.True(script.CurrentGear > 0);
+        Assert.True(Bike.GetComponent<AudioSource>().pitch > 1);
+
+        float x = Bike.transform.position.x;
+        Play("axis 1", "wait 1");
+        Assert.True(Bike.transform.position.x > x + 1);
+        Assert.True(Part("SteeringWheel").rotation.z < -0.1f);
+        Assert.True(Part("RightSteeringWheel").rotation.z < -0.1f);
+        Assert.InRange(Bike.transform.eulerAngles.z, 300, 350);
+        Play("axis 0", "tilt -0.5", "wait 0.1");
+        Assert.Equal(-1.1f, script.FrontWheel.steerAngle, 3);
+
+        int speed = PlayerBike_Script.CurrentSpeed;
+        Play("tilt 0", "touch 400 240", "wait 1");
+        Assert.True(PlayerBike_Script.CurrentSpeed < speed - 5);
+        Play("untouch", "touch 10 10", "wait 1");
+        Assert.True(PlayerBike_Script.CurrentSpeed > speed - 5);
+    }
+
+    [Fact]
+    public void R2_PassedTilesMoveAheadWithOneRoadsideProp()
+    {
+        var props = new[] { "Bridge", "Banner", "SpeedLimit", "SpeedLimitRight", "MooseWarning", "MooseWarningRight", "WoodFences", "WoodFencesRight" };
+        Play("load BikeRacing", "wait 3");
+        Assert.Single(props, p => Obj(p).transform.position.z == 1107);
+        Play("wait 6");
+        Assert.Equal(548.6f + 1097.2f, Obj("HighwayTile1").transform.position.z, 2);
+        Assert.Single(props, p => Obj(p).transform.position.z == 1655);
+
+        var script = Bike.GetComponent<PlayerBike_Script>();
+        var textures = new HashSet<string>();
+        for (int i = 0; i < 200; i++)
+        {
+            script.SetTrackElements(5000 + i);
+            if (Obj("Banner").transform.position.z == 5010 + i) textures.Add(Obj("welcome").GetComponent<Renderer>().material.mainTexture.name);
+        }
+        Assert.Equal(new[] { "AnchorLogo", "BikeRacing", "CarRacing" }, textures.OrderBy(t => t));
+    }
+
+    [Fact]
+    public void R3_TrafficIsPlacedAheadByTheSpeedBandAndScriptedCarsSpawnWhenSlow()
+    {
+        Play("load BikeRacing", "touch 400 240", "wait 0.05");
+        Assert.Equal(50, All("PhysicsCar(Clone)").Single().transform.position.z, 0);
+        Play("wait 4.9");
+        Assert.Empty(All("PhysicsCar2(Clone)"));
+        Play("wait 0.2");
+        Assert.Equal(238, All("PhysicsCar2(Clone)").Single().transform.position.x, 1);
+        Play("wait 5");
+        Assert.Equal(2, All("PhysicsCar(Clone)").Length);
+        Assert.Empty(All("PhysicsTruck(Clone)"));
+
+        Play("untouch");
+        GameObject ahead = null, side = null;
+        float placedAt = 0;
+        for (int i = 0; i < 900 && ahead == null; i++)
+        {
+            Play("wait 0.0167");
+            var placed = EngineHost.Scene().Where(g => g.activeInHierarchy && (g.name == "AccordCar(Clone)" || g.name == "Truck(Clone)")).ToList();
+            placedAt = Bike.transform.position.z;
+            ahead = placed.FirstOrDefault(g => g.transform.position.z > placedAt + 400);
+            side = placed.FirstOrDefault(g => g.transform.position.x >= 267);
+        }
+        Assert.InRange(ahead.transform.position.z - placedAt, 495, 505);
+        Assert.InRange(side.transform.position.z - placedAt, 295, 305);
+    }
+
+    [Fact]
+    public void R4_LaneCarsDriveBlinkTurnPayANearPassOnceAndLeave()
+    {
+        Play("load BikeRacing", "wait 3");
+        var car = PlaceCar(-5, 600);
+        var ai = car.GetComponent<AccordAIScript>();
+        ai.setPosition(CarDirection.Right);
+        var right = car.transform.Find("RightIndicator").GetComponent<Renderer>();
+        float z = car.transform.position.z;
+        var blinks = new HashSet<bool>();
+        for (int i = 0; i < 60; i++) { Play("wait 0.0167"); blinks.Add(right.enabled); }
+        Assert.Equal(58, car.transform.position.z - z, 0);
+        Assert.Equal(2, blinks.Count);
+        Assert.Equal(242, car.transform.position.x, 1);
+        Play("wait 6.5");
+        Assert.True(car.transform.position.x > 243);
+
+        var other = PlaceCar(-5, 0.2f);
+        float coins = HarleyVRodDef.coinsGamePlay;
+        Play("wait 0.5");
+        Assert.Equal(coins + 3, HarleyVRodDef.coinsGamePlay);
+        Assert.Equal(coins + 3, PlayerPrefs.GetFloat(GameControl.COINS_KEY));
+        Assert.Equal(105, GameControl.Speed);
+        Assert.True(other.activeSelf);
+        Play("wait 2");
+        Assert.False(other.activeSelf);
+        Assert.Equal(coins + 3, HarleyVRodDef.coinsGamePlay);
+    }
+
+    [Fact]
+    public void R5_ThePhysicsCarDrivesSteersBrakesLocksAndIsReused()
+    {
+        Play("load BikeRacing", "touch 400 240", "wait 2");
+        var car = All("PhysicsCar(Clone)").Single();
+        var ai = car.GetComponent<AccordAI_Script>();
+        var body = car.GetComponent<Rigidbody>();
+        Assert.True(body.velocity.z > 10);
+        Assert.Equal(50, ai.FrontLeftWheel.motorTorque);
+        Play("wait 8");
+        Assert.InRange(body.velocity.magnitude, 70, 81);
+
+        var car2 = All("PhysicsCar2(Clone)").First();
+        car2.GetComponent<AccordAI_Script>().setPosition(CarDirection.Right);
+        Play("wait 3");
+        Assert.True(car2.transform.position.x > 238.5f);
+
+        car.transform.position = Bike.transform.position;
+        Play("wait 0.05");
+        Assert.Equal(RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotationX, body.constraints);
+        ai.setPosition(CarDirection.Normal);
+        Assert.Equal(RigidbodyConstraints.None, body.constraints);
+        Assert.Equal(0, body.velocity.magnitude);
+        Play("wait 1");
+        Assert.True(body.velocity.z > 5);
+
+        Obj("Collider1").transform.position = car.transform.position + new Vector3(0, 2, 40);
+        Play("wait 0.05");
+        Assert.Equal(50, ai.FrontLeftWheel.brakeTorque);
+        float torque = ai.FrontRightWheel.motorTorque;
+        ai.setSpeed(true);
+        Assert.Equal(30, ai.FrontRightWheel.brakeTorque);
+        Assert.Equal(torque * 0.4f, ai.FrontRightWheel.motorTorque, 3);
+        ai.setSpeed(false);
+        Assert.Equal(0, ai.FrontRightWheel.brakeTorque);
+
+    }
+
+
+    [Fact]
+    public void R6_ABoosterRaisesTorqueThenAddsDragAndEndsTenSecondsLater()
+    {
+        Play("load BikeRacing", "wait 3");
+        var booster = All("Booster(Clone)").First();
+        var script = Bike.GetComponent<PlayerBike_Script>();
+        script.EngineTorque = 500;
+        CollisionFalseScript.boostCheck = true;
+        SteerOnto(booster, 3);
+        Play("wait 0.1");
+        Assert.Equal(1000, script.EngineTorque);
+        Assert.DoesNotContain(booster, All("Booster(Clone)"));
+        Play("wait 4");
+        Assert.Equal(500, script.EngineTorque);
+        Assert.Equal(0.25f, Bike.GetComponent<Rigidbody>().drag);
+        Play("wait 2");
+        Assert.Equal(0, Bike.GetComponent<Rigidbody>().drag);
+        Assert.True(CollisionFalseScript.boostCheck);
+        Play("wait 4");
+        Assert.False(CollisionFalseScript.boostCheck);
+    }
+
+    [Fact]
+    public void R7_ACrashHandsTheBikesMotionToTheRagdollAndDetachesTheCameras()
+    {
+        Play("load BikeRacing", "wait 3");
+        var velocity = Bike.GetComponent<Rigidbody>().velocity;
+        var cameras = new[] { GameObject.Find("Camera"), GameObject.Find("Camera2") };
+        Play("tap HayabusaBike crashBike");
+        var ragdoll = All("HayabusaRagdoll(Clone)").Single();
+        var limbs = ragdoll.GetComponentsInChildren(typeof(Rigidbody)).Cast<Rigidbody>().ToList();
+        Assert.Equal(4, limbs.Count);
+        Assert.All(limbs.Skip(1), l => Assert.Equal(velocity.z * 0.5f, l.velocity.z, 0));
+        Assert.All(cameras, c => Assert.Null(c.transform.parent));
+        Assert.Same(ragdoll.transform, cameras[1].GetComponent<CameraSmoothFollow>().target);
+        Assert.Null(Bike.GetComponent<PlayerBike_Script>());
+        Assert.False(Part("character").gameObject.activeSelf);
+        Play("wait 1");
+        Assert.DoesNotContain(EngineHost.Printed, l => l.StartsWith("[exception]"));
+    }
+
+    [Fact]
+    public void R8_TheHudShowsDistanceCoinsAndBestScoreAndBlinksTheArrows()
+    {
+        Play("load BikeRacing", "wait 12");
+        Assert.Equal("1", Text("Score"));
+        Assert.Equal(HarleyVRodDef.coinsCount.ToString(), Text("Coins"));
+        Assert.True(HarleyVRodDef.coinsCount >= 10);
+        Assert.Equal(1, PlayerPrefs.GetInt(GameControl.BEST_SCORE_KEY));
+
+        Play("tilt 0.5");
+        var seen = new HashSet<bool>();
+        for (int i = 0; i < 40; i++) { Play("wait 0.0167"); seen.Add(Get<SpriteRenderer>("RightArrow").enabled); }
+        Assert.Equal(2, seen.Count);
+        Assert.True(Get<ArrowBlinking>("RightArrow").enabled);
+        Assert.True(Get<SpriteRenderer>("LeftArrow").enabled);
+        Play("tilt 0", "wait 0.1");
+        Assert.False(Get<ArrowBlinking>("RightArrow").enabled);
+        Assert.True(Get<SpriteRenderer>("RightArrow").enabled);
+
+        Play("load MainMenu2", "wait 0.1");
+        Assert.Equal("1", Text("Highscore"));
+    }
+
+    [Fact]
+    public void R9_PickupsPayCoinsAskForRowsShieldTheBikeAndRefillFuel()
+    {
+        Play("load BikeRacing", "wait 4");
+        Assert.Equal("10", Text("Coins"));
+        Assert.Equal(10f, PlayerPrefs.GetFloat(GameControl.COINS_KEY));
+        Assert.Contains(All("Coin(Clone)"), c => c.transform.position.x == 259);
+
+        for (int i = 0; i < 1200 && All("Shield(Clone)").Length == 0; i++) Play("wait 0.0167");
+        var car = PlaceCar(0, 120);
+        SteerOnto(All("Shield(Clone)").Single(), 2);
+        Play("wait 0.1");
+        Assert.True(CollisionFalseScript.shieldCheck);
+        Assert.False(car.GetComponent<Collider>().enabled);
+        Play("wait 3");
+        Assert.False(HarleyVRodDef.CrushCheck);
+        Play("wait 2");
+        Assert.False(CollisionFalseScript.shieldCheck);
+
+        PowerScript.digitalFuel = 25;
+        Play("wait 0.1");
+        SteerOnto(All("FuelCan(Clone)").First(), 2);
+        Play("wait 0.1");
+        Assert.Equal(PowerScript.fullFuel, PowerScript.digitalFuel, 0);
+    }
+}
