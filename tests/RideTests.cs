@@ -263,4 +263,178 @@ public class RideTests : GameTest
         Play("wait 0.1");
         Assert.Equal(PowerScript.fullFuel, PowerScript.digitalFuel, 0);
     }
+
+    [Fact]
+    public void R10_CoinRowsCycleThreeLanesWithBoostersAndShieldsOnEverySecondRow()
+    {
+        Play("load BikeRacing");
+        var seen = new HashSet<GameObject>();
+        var rows = new List<(float x, bool shield, bool booster)>();
+        for (int i = 0; i < 1800; i++)
+        {
+            Play("wait 0.0167");
+            var made = EngineHost.Scene().Where(seen.Add).ToList();
+            var last = made.FirstOrDefault(g => g.name == "CoinLast(Clone)");
+            if (last != null) rows.Add((last.transform.position.x, made.Any(g => g.name == "Shield(Clone)"), made.Any(g => g.name == "Booster(Clone)")));
+        }
+        Assert.True(rows.Count >= 12);
+        for (int i = 0; i < rows.Count; i++)
+        {
+            Assert.Equal(new[] { 247f, 259f, 235f }[i % 3], rows[i].x);
+            Assert.Equal(i % 6 == 0, rows[i].booster);
+            Assert.Equal(i % 6 == 4, rows[i].shield);
+        }
+        float z = Bike.transform.position.z;
+        Assert.All(EngineHost.Scene().Where(g => g.name.StartsWith("Coin") && g.name.EndsWith("(Clone)")), c => Assert.True(c.transform.position.z > z - 16));
+    }
+
+    [Fact]
+    public void R11_FuelDrainsPlacesRefillsAtThirtyWarnsAtTenAndRunsOut()
+    {
+        Play("load BikeRacing", "wait 5");
+        Assert.InRange(PowerScript.digitalFuel, 92, 93);
+        PowerScript.InputCheck1 = false;
+        PowerScript.digitalFuel = 30.01f;
+        Play("wait 0.1");
+        Assert.Empty(All("FuelCan(Clone)"));
+        PowerScript.digitalFuel = 30;
+        Play("wait 0.1");
+        var cans = All("FuelCan(Clone)");
+        Assert.Equal(10, cans.Length);
+        Assert.All(cans, c => Assert.Equal(265, c.transform.position.x));
+        Assert.True(Shown("FuelAhead"));
+        Play("wait 2.5");
+        Assert.False(Shown("FuelAhead"));
+        Assert.False(Shown("FuelSound"));
+
+        PowerScript.digitalFuel = 10;
+        Play("wait 0.1");
+        Assert.True(Shown("FuelSound"));
+        Assert.Equal(10, All("FuelCan(Clone)").Length);
+
+        PowerScript.InputCheck1 = true;
+        Play("wait 7");
+        Assert.Equal(0, PowerScript.digitalFuel);
+        Assert.False(Part("EngineSound").GetComponent<AudioSource>().enabled);
+        Assert.False(Shown("FuelDialog"));
+        Play("wait 2.5");
+        Assert.True(Shown("AdPanel"));
+        Assert.Equal(PowerScript.fullFuel, PowerScript.digitalFuel, 0);
+        Assert.True(Part("EngineSound").GetComponent<AudioSource>().enabled);
+        Assert.False(Shown("FuelSound"));
+    }
+
+    [Fact]
+    public void R12_ACrashSilencesTheBikeThenRevivesTwiceAndFailsTheThirdTime()
+    {
+        Play("load BikeRacing", "wait 4");
+        var engine = Part("EngineSound").GetComponent<AudioSource>();
+        for (int crash = 1; crash <= 2; crash++)
+        {
+            PlaceCar(0, 3);
+            Play("wait 0.1");
+            Assert.True(Shown("CrashPanel"));
+            Assert.False(engine.enabled);
+            Assert.True(Part("SideSparkRight").GetComponent<AudioSource>().mute);
+            Assert.True(Printed("[sound] whoosh"));
+            PowerScript.digitalFuel = 50;
+            Play("wait 2.5");
+            Assert.True(Shown("AdPanel"));
+            Assert.False(Shown("GameParent"));
+            Assert.False(Shown("CrashPanel"));
+            Assert.True(engine.enabled);
+            Assert.Equal(PowerScript.fullFuel, PowerScript.digitalFuel, 0);
+            Play("wait 1");
+        }
+        var failed = Obj("FailedDialog");
+        var score = Get<UnityEngine.UI.Text>("FailedScore");
+        PlaceCar(0, 3);
+        Play("wait 2.6");
+        Assert.Equal("AdScene", Application.loadedLevelName);
+        Assert.True(failed.activeSelf);
+        Assert.Equal(HarleyVRodDef.distance + "Km", score.text);
+        Assert.Equal(0, AudioListener.volume);
+    }
+
+    [Fact]
+    public void R13_PauseFreezesAndMutesUntilResumedButNotDuringACrash()
+    {
+        Play("load BikeRacing", "wait 2", "key Escape");
+        Assert.True(Shown("PausePanel"));
+        Assert.False(Shown("GameUI"));
+        Assert.Equal((0f, 0f), (Time.timeScale, AudioListener.volume));
+        Assert.True(Printed("[ads] heyzap") && Printed("[ads] native ad large") && Printed("[ads] banner"));
+        float z = Bike.transform.position.z;
+        Play("wait 1");
+        Assert.Equal(z, Bike.transform.position.z);
+        Play("key Escape");
+        Assert.False(Shown("PausePanel"));
+        Assert.True(Shown("GameUI"));
+        Assert.Equal((1f, 1f), (Time.timeScale, AudioListener.volume));
+
+        Play("tap Controller PauseFunc");
+        Assert.Equal((0f, 0f), (Time.timeScale, AudioListener.volume));
+        Play("tap Controller ResumeFunc");
+        Assert.Equal((1f, 1f), (Time.timeScale, AudioListener.volume));
+        Assert.False(Shown("PausePanel"));
+
+        PlaceCar(0, 3);
+        Play("wait 0.1", "key Escape");
+        Assert.False(Shown("PausePanel"));
+        Assert.Equal(1f, Time.timeScale);
+
+        Play("tap Controller RestartFunc", "wait 0.1");
+        Assert.Equal(2, EngineHost.Printed.Count(l => l == "[scene] BikeRacing"));
+        Play("tap Controller MenuFunc", "wait 0.1");
+        Assert.Equal("MainMenu2", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void R14_TheChosenTrackShowsItsPatchesAndHidesHighwayScenery()
+    {
+        Play("wait 0.1", "tap TrackSelect IslandCheckFunc", "load BikeRacing", "wait 0.1");
+        Assert.Equal((false, false, true, true), (Shown("CityPatch1"), Shown("CityPatch2"), Shown("IslandPatch1"), Shown("IslandPatch2")));
+        Assert.Equal("IslandSky", RenderSettings.skybox.name);
+        Assert.False(Get<Renderer>("HighwayScenery").enabled);
+
+        Play("load MainMenu2", "wait 0.1", "tap TrackSelect CityCheckFunc", "load BikeRacing", "wait 0.1");
+        Assert.Equal((true, true, false, false), (Shown("CityPatch1"), Shown("CityPatch2"), Shown("IslandPatch1"), Shown("IslandPatch2")));
+        Assert.False(Get<Renderer>("HighwayScenery").enabled);
+
+        Play("load MainMenu2", "wait 0.1", "tap TrackSelect HighWayFunc", "load BikeRacing", "wait 0.1");
+        Assert.Equal((false, false, false, false), (Shown("CityPatch1"), Shown("CityPatch2"), Shown("IslandPatch1"), Shown("IslandPatch2")));
+        Assert.True(Get<Renderer>("HighwayScenery").enabled);
+    }
+
+    [Fact]
+    public void R15_EffectsFadeScrollAndRandomizeTheirAnimations()
+    {
+        Play("load BikeRacing", "wait 0.5");
+        Assert.Equal(2 - 6 * 0.5f, Get<Renderer>("RimFader").material.floats["_AllPower"], 0.05f);
+        var scroller = Get<Renderer>("UVScroller");
+        Assert.Equal(0.25f, scroller.materials[1].offsets["_MainTex"].y, 0.01f);
+        Assert.Empty(scroller.materials[0].offsets);
+
+        var random = Get<Animation>("AnimRandomizer");
+        var clip = new[] { "Wave", "Jump" }.Single(random.IsPlaying);
+        Assert.InRange(random[clip].speed, 0.7f, 1.5f);
+        Assert.NotEqual(1, random[clip].speed);
+        var speed = Get<Animation>("AnimSpeedRandomizer")["Idle"].speed;
+        Assert.InRange(speed, 0.7f, 1.5f);
+        Assert.NotEqual(1, speed);
+    }
+
+    [Fact]
+    public void R16_TiltFiltersSmoothTheAccelerometer()
+    {
+        Play("load BikeRacing", "wait 0.1", "tilt 0.9");
+        var script = Bike.GetComponent<PlayerBike_Script>();
+        Assert.Equal(0.9f / 60, script.LowPassFilterAccelerometer().x, 4);
+        for (int i = 0; i < 600; i++) script.LowPassFilterAccelerometer();
+        Assert.InRange(script.LowPassFilterAccelerometer().x, 0.89f, 0.9f);
+
+        var smoothed = script.lowPassFilter(new Vector3(1, 2, 3), new Vector3(5, 5, 5), 0.8f, false);
+        Assert.Equal((1.8f, 2.6f, 3.4f), (smoothed.x, smoothed.y, smoothed.z));
+        Assert.Equal(new Vector3(1, 2, 3), script.lowPassFilter(new Vector3(1, 2, 3), new Vector3(5, 5, 5), 0.8f, true));
+    }
 }
