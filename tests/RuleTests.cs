@@ -1,0 +1,109 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class RuleTests : GameTest
+{
+    static GameObject Bike => Obj("HayabusaBike");
+
+    static GameObject PlaceCar(float dx, float dz)
+    {
+        var bike = Bike.transform.position;
+        var car = EngineHost.Scene().Last(g => g.name == "AccordCar(Clone)" && !g.activeSelf);
+        car.transform.position = new Vector3(bike.x + dx, -37, bike.z + dz);
+        car.GetComponent<AccordAIScript>().setPosition(CarDirection.Normal);
+        return car;
+    }
+
+    [Fact]
+    public void ExactPricesBuyAndOneCoinLessBuysNothing()
+    {
+        foreach (var (scene, screen, buy, price, owned) in new[]
+        {
+            ("MainMenu2", "TrackSelect", "unlockCityFunc", 10000f, "CityPurchasedCheck"),
+            ("MainMenu2", "TrackSelect", "UnlockIslandFunc", 30000f, "islandPerchasedCheck"),
+            ("StoreScene", "Store", "Bike2PerchasedFunc", 5000f, "bikePerchased2"),
+            ("StoreScene", "Store", "Bike3OerchasedFunc", 20000f, "bikeperchased3"),
+        })
+        {
+            Play("wait 0.1");
+            Saved(("coinsGamePlay", price - 1), (owned, 0));
+            Play("load " + scene, "wait 0.1", $"tap {screen} {buy}");
+            Assert.Equal(price - 1, PlayerPrefs.GetFloat("coinsGamePlay"));
+            Assert.Equal(0, PlayerPrefs.GetInt(owned));
+            Saved(("coinsGamePlay", price));
+            Play("load " + scene, "wait 0.1", $"tap {screen} {buy}");
+            Assert.Equal(0, PlayerPrefs.GetFloat("coinsGamePlay"));
+            Assert.Equal(1, PlayerPrefs.GetInt(owned));
+        }
+    }
+
+    [Fact]
+    public void EveryThirdCrashFailsCountingAcrossRuns()
+    {
+        for (int run = 1; run <= 4; run++)
+        {
+            Play("load BikeRacing", "wait 3");
+            PlaceCar(0, 3);
+            Play("wait 2.6");
+            Assert.Equal(run == 3 ? "AdScene" : "BikeRacing", Application.loadedLevelName);
+            if (run != 3) Assert.True(Shown("AdPanel"));
+        }
+    }
+
+    [Fact]
+    public void NearPassesPayByLateralGapOnceAndRaiseTheSpeedLimit()
+    {
+        Play("load BikeRacing", "wait 3");
+        foreach (var (gap, pay) in new[] { (2.5f, 0), (3f, 5), (5f, 3), (7f, 1), (9f, 0) })
+        {
+            float paid = HarleyVRodDef.coinsGamePlay - HarleyVRodDef.coinsCount;
+            int limit = GameControl.Speed;
+            PlaceCar(-gap, 0.2f);
+            Play("wait 1");
+            Assert.Equal(paid + pay, HarleyVRodDef.coinsGamePlay - HarleyVRodDef.coinsCount);
+            Assert.Equal(limit + (pay > 0 ? 5 : 0), GameControl.Speed);
+        }
+        Assert.False(HarleyVRodDef.CrushCheck);
+    }
+
+    [Fact]
+    public void TrafficIsPlacedOnlyFromFiftyAndFasterBandsPlaceWiderGapsMoreOften()
+    {
+        Play("load BikeRacing", "touch 400 240", "wait 12");
+        Assert.DoesNotContain(EngineHost.Scene(), g => g.activeInHierarchy && g.name == "AccordCar(Clone)");
+
+        Play("untouch", "wait 0.0167");
+        GameControl.Speed = 200;
+        var placedAt = new System.Collections.Generic.List<(float bikeZ, float gap, int speed)>();
+        var last = new System.Collections.Generic.Dictionary<GameObject, float>();
+        for (int i = 0; i < 900 && placedAt.Count(p => p.speed >= 160) < 2; i++)
+        {
+            Play("wait 0.0167");
+            float z = Bike.transform.position.z;
+            foreach (var car in EngineHost.Scene().Where(g => g.activeInHierarchy && (g.name == "AccordCar(Clone)" || g.name == "Truck(Clone)")))
+            {
+                float carZ = car.transform.position.z;
+                if ((!last.TryGetValue(car, out var before) || carZ - before > 50) && carZ - z > 450)
+                    placedAt.Add((z, carZ - z, PlayerBike_Script.CurrentSpeed));
+                last[car] = carZ;
+            }
+        }
+        var fast = placedAt.Where(p => p.speed >= 160).ToList();
+        Assert.Equal(2, fast.Count);
+        Assert.All(fast, p => Assert.InRange(p.gap, 700 + (80 - (240 - p.speed)) * 5 - 5, 700 + (80 - (240 - p.speed)) * 5 + 5));
+        Assert.InRange(fast[1].bikeZ - fast[0].bikeZ, 200, 215);
+    }
+
+    [Fact]
+    public void OffTheRoadTheThrottleHoldsOnlyUpTo35()
+    {
+        Play("load BikeRacing");
+        Bike.transform.position = new Vector3(225, -38, 0);
+        Play("wait 4");
+        Assert.InRange(PlayerBike_Script.CurrentSpeed, 30, 40);
+        Bike.transform.position = new Vector3(247, -38, Bike.transform.position.z);
+        Play("wait 3");
+        Assert.True(PlayerBike_Script.CurrentSpeed > 90);
+    }
+}
