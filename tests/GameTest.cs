@@ -37,7 +37,11 @@ public abstract class GameTest : IDisposable
         Host.Start(save);
     }
 
-    public void Dispose() => File.Delete(save);
+    public void Dispose()
+    {
+        File.Delete(save);
+        Assert.DoesNotContain(EngineHost.Printed, l => l.StartsWith("[exception]"));
+    }
 
     protected static void Play(params string[] lines)
     {
@@ -51,6 +55,18 @@ public abstract class GameTest : IDisposable
     protected static string Text(string name) => Get<Text>(name).text;
     protected static int Count(string name) => EngineHost.Scene().Count(g => g.name == name && g.activeInHierarchy);
     protected static bool Printed(string line) => EngineHost.Printed.Contains(line);
+
+    protected static GameObject Bike => Obj("HayabusaBike");
+
+    /// <summary>A pooled lane car put beside or ahead of the riding bike, as the placement does.</summary>
+    protected static GameObject PlaceCar(float dx, float dz)
+    {
+        var bike = Bike.transform.position;
+        var car = EngineHost.Scene().Last(g => g.name == "AccordCar(Clone)" && !g.activeSelf);
+        car.transform.position = new Vector3(bike.x + dx, -37, bike.z + dz);
+        car.GetComponent<AccordAIScript>().setPosition(CarDirection.Normal);
+        return car;
+    }
 
     /// <summary>A private field of a script, for state no screen shows.</summary>
     protected static T Field<T>(object script, string name) =>

@@ -6,19 +6,8 @@ using Xunit;
 
 public class RideTests : GameTest
 {
-    static GameObject Bike => Obj("HayabusaBike");
     static Transform Part(string name) => Bike.transform.Find(name);
     static GameObject[] All(string name) => EngineHost.Scene().Where(g => g.name == name).ToArray();
-
-    // A pooled lane car put beside or ahead of the bike, as the placement does.
-    static GameObject PlaceCar(float dx, float dz)
-    {
-        var bike = Bike.transform.position;
-        var car = All("AccordCar(Clone)").Last(g => !g.activeSelf);
-        car.transform.position = new Vector3(bike.x + dx, -37, bike.z + dz);
-        car.GetComponent<AccordAIScript>().setPosition(CarDirection.Normal);
-        return car;
-    }
 
     // The player steers onto an item lying ahead.
     static void SteerOnto(GameObject item, float ahead) =>
@@ -41,6 +30,9 @@ public class RideTests : GameTest
         Assert.True(Part("Spark").gameObject.activeSelf);
         Assert.True(script.CurrentGear > 0);
         Assert.True(Bike.GetComponent<AudioSource>().pitch > 1);
+        var camera = GameObject.Find("Camera").transform.position;
+        Assert.True(camera.z < Bike.transform.position.z && camera.y > Bike.transform.position.y);
+        Assert.NotEqual(Quaternion.identity, Part("hayabusa_frontwheel").Find("hayabusa_backwheel").Find("tyre_b").localRotation);
 
         float x = Bike.transform.position.x;
         Play("axis 1", "wait 1");
@@ -172,7 +164,6 @@ public class RideTests : GameTest
         Assert.Equal(0, ai.FrontRightWheel.brakeTorque);
 
     }
-
 
     [Fact]
     public void R6_ABoosterRaisesTorqueThenAddsDragAndEndsTenSecondsLater()

@@ -4,17 +4,6 @@ using Xunit;
 
 public class RuleTests : GameTest
 {
-    static GameObject Bike => Obj("HayabusaBike");
-
-    static GameObject PlaceCar(float dx, float dz)
-    {
-        var bike = Bike.transform.position;
-        var car = EngineHost.Scene().Last(g => g.name == "AccordCar(Clone)" && !g.activeSelf);
-        car.transform.position = new Vector3(bike.x + dx, -37, bike.z + dz);
-        car.GetComponent<AccordAIScript>().setPosition(CarDirection.Normal);
-        return car;
-    }
-
     [Fact]
     public void ExactPricesBuyAndOneCoinLessBuysNothing()
     {

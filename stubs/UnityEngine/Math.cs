@@ -121,7 +121,7 @@ namespace UnityEngine
         static System.Random source = new System.Random();
         public static void InitState(int seed) => source = new System.Random(seed);
         public static int Range(int min, int max) => max <= min ? min : source.Next(min, max);
-        public static float Range(float min, float max) => min + (float)source.NextDouble() * (max - min);
+        public static float Range(float min, float max) => min + (float)(source.Next(int.MaxValue) / (double)(int.MaxValue - 1)) * (max - min);
     }
 
     public struct Rect
