@@ -252,7 +252,7 @@ public class RideTests : GameTest
         Play("wait 0.1");
         SteerOnto(All("FuelCan(Clone)").First(), 2);
         Play("wait 0.1");
-        Assert.Equal(PowerScript.fullFuel, PowerScript.digitalFuel, 0);
+        Assert.Equal(100, PowerScript.digitalFuel, 0);
     }
 
     [Fact]
@@ -310,7 +310,7 @@ public class RideTests : GameTest
         Assert.False(Shown("FuelDialog"));
         Play("wait 2.5");
         Assert.True(Shown("AdPanel"));
-        Assert.Equal(PowerScript.fullFuel, PowerScript.digitalFuel, 0);
+        Assert.Equal(100, PowerScript.digitalFuel, 0);
         Assert.True(Part("EngineSound").GetComponent<AudioSource>().enabled);
         Assert.False(Shown("FuelSound"));
     }
@@ -334,7 +334,7 @@ public class RideTests : GameTest
             Assert.False(Shown("GameParent"));
             Assert.False(Shown("CrashPanel"));
             Assert.True(engine.enabled);
-            Assert.Equal(PowerScript.fullFuel, PowerScript.digitalFuel, 0);
+            Assert.Equal(100, PowerScript.digitalFuel, 0);
             Play("wait 1");
         }
         var failed = Obj("FailedDialog");

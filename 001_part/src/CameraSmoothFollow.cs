@@ -8,7 +8,7 @@ public class CameraSmoothFollow : MonoBehaviour
     public Transform target;
     public float distance = 6;
     public float height = 3;
-    public float damping = 5;
+    const float damping = 5;
 
     void LateUpdate()
     {

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class ArrowBlinking : MonoBehaviour {
 
-    public float blinkTime = 0.25f;
+    const float blinkTime = 0.25f;
     float timer;
 
     void Update () {

@@ -6,9 +6,9 @@ using UnityEngine;
 /// </summary>
 public class PowerScript : MonoBehaviour {
 
-    public const float fullFuel = 100;
+    const float fullFuel = 100;
     // Fuel used per second of riding.
-    public float drain = 1.5f;
+    const float drain = 1.5f;
     public static float digitalFuel = fullFuel;
     // True while the run is on and fuel drains.
     public static bool InputCheck1;
