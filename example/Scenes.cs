@@ -187,6 +187,7 @@ public static class Scenes
         var g = Make(name, null, true, "Traffic").Box(2, 2, 4, false);
         g.Add<Rigidbody>().mass = 10;
         var ai = g.Add<AccordAI_Script>();
+        g.Add<CollisionFalseScript>();
         ai.FrontLeftWheel = Make("FrontLeftWheel", g.transform).Add<WheelCollider>();
         ai.FrontRightWheel = Make("FrontRightWheel", g.transform).Add<WheelCollider>();
         return EngineHost.Prefab(g).transform;
