@@ -170,25 +170,28 @@ public class MenuTests : GameTest
     public void T2_UnlockingATrackSpendsItsPriceOnceAndAShortBalanceOpensTheCoinsPanel()
     {
         Play("wait 0.1");
-        Saved(("coinsGamePlay", 12500f));
+        Saved(("coinsGamePlay", 9999f));
         Play("load MainMenu2", "wait 0.1", "tap TrackSelect unlockCityFunc");
-        Assert.Equal(2500f, PlayerPrefs.GetFloat("coinsGamePlay"));
-        Assert.Equal(1, PlayerPrefs.GetInt("CityPurchasedCheck"));
-        Assert.False(Obj("CityLocked").activeSelf);
-        Play("tap TrackSelect unlockCityFunc");
-        Assert.Equal(2500f, PlayerPrefs.GetFloat("coinsGamePlay"));
-
-        Play("tap TrackSelect UnlockIslandFunc");
-        Assert.Equal(2500f, PlayerPrefs.GetFloat("coinsGamePlay"));
-        Assert.Equal(0, PlayerPrefs.GetInt("islandPerchasedCheck"));
+        Assert.Equal(9999f, PlayerPrefs.GetFloat("coinsGamePlay"));
+        Assert.Equal(0, PlayerPrefs.GetInt("CityPurchasedCheck"));
         Assert.True(Shown("CoinsPanel"));
         Play("tap TrackSelect cancelCoins");
         Assert.False(Shown("CoinsPanel"));
-
         Play("tap TrackSelect buyCoins", "wait 1");
         Assert.Contains(EngineHost.Printed, l => l.StartsWith("[ads] rewarded video"));
-        Assert.Equal(2500f, HarleyVRodDef.coinsGamePlay);
-        Assert.Equal("2500", Text("SavedCoins"));
+        Assert.Equal("9999", Text("SavedCoins"));
+
+        Saved(("coinsGamePlay", 40000f));
+        Play("load MainMenu2", "wait 0.1", "tap TrackSelect unlockCityFunc", "tap TrackSelect unlockCityFunc");
+        Assert.Equal(30000f, PlayerPrefs.GetFloat("coinsGamePlay"));
+        Assert.Equal(1, PlayerPrefs.GetInt("CityPurchasedCheck"));
+        Assert.False(Obj("CityLocked").activeSelf);
+        Play("tap TrackSelect UnlockIslandFunc", "tap TrackSelect UnlockIslandFunc", "wait 0.1");
+        Assert.Equal(0f, PlayerPrefs.GetFloat("coinsGamePlay"));
+        Assert.Equal(1, PlayerPrefs.GetInt("islandPerchasedCheck"));
+        Assert.False(Obj("IslandLocked").activeSelf);
+        Assert.False(Shown("CoinsPanel"));
+        Assert.Equal("0", Text("SavedCoins"));
     }
 
     [Fact]

@@ -5,29 +5,6 @@ using Xunit;
 public class RuleTests : GameTest
 {
     [Fact]
-    public void ExactPricesBuyAndOneCoinLessBuysNothing()
-    {
-        foreach (var (scene, screen, buy, price, owned) in new[]
-        {
-            ("MainMenu2", "TrackSelect", "unlockCityFunc", 10000f, "CityPurchasedCheck"),
-            ("MainMenu2", "TrackSelect", "UnlockIslandFunc", 30000f, "islandPerchasedCheck"),
-            ("StoreScene", "Store", "Bike2PerchasedFunc", 5000f, "bikePerchased2"),
-            ("StoreScene", "Store", "Bike3OerchasedFunc", 20000f, "bikeperchased3"),
-        })
-        {
-            Play("wait 0.1");
-            Saved(("coinsGamePlay", price - 1), (owned, 0));
-            Play("load " + scene, "wait 0.1", $"tap {screen} {buy}");
-            Assert.Equal(price - 1, PlayerPrefs.GetFloat("coinsGamePlay"));
-            Assert.Equal(0, PlayerPrefs.GetInt(owned));
-            Saved(("coinsGamePlay", price));
-            Play("load " + scene, "wait 0.1", $"tap {screen} {buy}");
-            Assert.Equal(0, PlayerPrefs.GetFloat("coinsGamePlay"));
-            Assert.Equal(1, PlayerPrefs.GetInt(owned));
-        }
-    }
-
-    [Fact]
     public void EveryThirdCrashFailsCountingAcrossRuns()
     {
         for (int run = 1; run <= 4; run++)

@@ -41,24 +41,23 @@ public class StoreTests : GameTest
     [Fact]
     public void S2_BuyingABikeSpendsItsPriceOnceAndAShortBalanceOpensTheCoinsPanel()
     {
-        OpenStore(26000);
-        Play("tap Store Next", "tap Store Bike2PerchasedFunc");
-        Assert.Equal(21000f, PlayerPrefs.GetFloat("coinsGamePlay"));
-        Assert.Equal(1, PlayerPrefs.GetInt("bikePerchased2"));
-        Assert.Equal("HayabusaBikeBlue", GameControl.PlayerBike);
-        Play("tap Store Bike2PerchasedFunc");
-        Assert.Equal(21000f, PlayerPrefs.GetFloat("coinsGamePlay"));
-        Play("tap Store Next", "tap Store Bike3OerchasedFunc", "tap Store Bike3OerchasedFunc");
-        Assert.Equal(1000f, PlayerPrefs.GetFloat("coinsGamePlay"));
-        Assert.Equal(1, PlayerPrefs.GetInt("bikeperchased3"));
-        Assert.Equal("HarleyVRodDef", GameControl.PlayerBike);
-
-        OpenStore(4999, ("bikePerchased2", 0));
+        OpenStore(4999);
         Play("tap Store Next", "tap Store Bike2PerchasedFunc");
         Assert.Equal(4999f, PlayerPrefs.GetFloat("coinsGamePlay"));
         Assert.Equal(0, PlayerPrefs.GetInt("bikePerchased2"));
         Assert.True(Shown("CoinsPanel"));
         Assert.True(Shown("NotEnoughCoins"));
+
+        OpenStore(25000);
+        Play("tap Store Next", "tap Store Bike2PerchasedFunc", "tap Store Bike2PerchasedFunc");
+        Assert.Equal(20000f, PlayerPrefs.GetFloat("coinsGamePlay"));
+        Assert.Equal(1, PlayerPrefs.GetInt("bikePerchased2"));
+        Assert.Equal("HayabusaBikeBlue", GameControl.PlayerBike);
+        Play("tap Store Next", "tap Store Bike3OerchasedFunc", "tap Store Bike3OerchasedFunc");
+        Assert.Equal(0f, PlayerPrefs.GetFloat("coinsGamePlay"));
+        Assert.Equal(1, PlayerPrefs.GetInt("bikeperchased3"));
+        Assert.Equal("HarleyVRodDef", GameControl.PlayerBike);
+        Assert.False(Shown("CoinsPanel"));
     }
 
     [Fact]
