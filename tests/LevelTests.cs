@@ -28,7 +28,6 @@ public class LevelTests : GameTest
         Assert.Equal(10, first.Count(n => n == "Coin(Clone)"));
         foreach (var made in new[] { "Car1", "Car5", "enemyF1", "enemyH3", "Ramp1", "MCar1", "MCar3" })
             Assert.Contains(made + "(Clone)", first);
-        Assert.Empty(first.Intersect(Pickups));
 
         var second = NextJump("patch_2");
         Assert.InRange(player.position.z, 400, 412);

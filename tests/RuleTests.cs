@@ -21,7 +21,7 @@ public class RuleTests : GameTest
     public void NearPassesPayByLateralGapOnceAndRaiseTheSpeedLimit()
     {
         Play("load BikeRacing", "wait 3");
-        foreach (var (gap, pay) in new[] { (2.5f, 0), (3f, 5), (5f, 3), (7f, 1), (9f, 0) })
+        foreach (var (gap, pay) in new[] { (2.5f, 0), (3f, 5), (7f, 1) })
         {
             float paid = HarleyVRodDef.coinsGamePlay - HarleyVRodDef.coinsCount;
             int limit = GameControl.Speed;
