@@ -53,7 +53,6 @@ public abstract class GameTest : IDisposable
     protected static T Get<T>(string name) => Obj(name).GetComponent<T>();
     protected static bool Shown(string name) => Obj(name).activeInHierarchy;
     protected static string Text(string name) => Get<Text>(name).text;
-    protected static int Count(string name) => EngineHost.Scene().Count(g => g.name == name && g.activeInHierarchy);
     protected static bool Printed(string line) => EngineHost.Printed.Contains(line);
 
     protected static GameObject Bike => Obj("HayabusaBike");
