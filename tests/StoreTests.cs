@@ -36,6 +36,10 @@ public class StoreTests : GameTest
         Assert.Equal("HarleyVRodDef", GameControl.PlayerBike);
         Play("tap Store Back", "tap Store Back");
         Assert.Equal("HayabusaBike", GameControl.PlayerBike);
+
+        OpenStore(0, ("bikePerchased2", 0), ("bikeperchased3", 1));
+        Play("tap Store Next", "tap Store Next");
+        Assert.Equal((false, false, true), (Shown("Buy2"), Shown("Bike2Shield"), Shown("Available")));
     }
 
     [Fact]

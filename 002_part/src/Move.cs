@@ -189,6 +189,7 @@ public class Move : MonoBehaviour {
             }
             else if (bikeperchased3 == 1)
             {
+                buy2.SetActive(false);
                 buy3.SetActive(false);
                 bike2Check = false;
                 bike3Check = true;
@@ -196,6 +197,7 @@ public class Move : MonoBehaviour {
                 price2.SetActive(false);
                 price3.SetActive(false);
                 availableTag.SetActive(true);
+                bike2StartSheild.SetActive(false);
                 bike3StartSheild.SetActive(false);
             }
             count++;
