@@ -71,7 +71,7 @@ public abstract class GameTest : IDisposable
     protected static T Field<T>(object script, string name) =>
         (T)script.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(script);
 
-    /// <summary>A fresh save with these values, as a previous session would leave it.</summary>
+    /// <summary>Writes these values into the current save, as a previous session would leave them; other keys keep theirs.</summary>
     protected void Saved(params (string key, object value)[] values)
     {
         foreach (var (key, value) in values)
