@@ -125,6 +125,12 @@ public class RideTests : GameTest
         Play("wait 2");
         Assert.False(other.activeSelf);
         Assert.Equal(coins + 3, HarleyVRodDef.coinsGamePlay);
+
+        // Reused further on, the car covers distanceToCover again before it turns.
+        other.transform.position = Bike.transform.position + new Vector3(-5, 1, 600);
+        other.GetComponent<AccordAIScript>().setPosition(CarDirection.Right);
+        Play("wait 1.5");
+        Assert.Equal(242, other.transform.position.x, 1);
     }
 
     [Fact]
@@ -141,8 +147,14 @@ public class RideTests : GameTest
 
         var car2 = All("PhysicsCar2(Clone)").First();
         car2.GetComponent<AccordAI_Script>().setPosition(CarDirection.Right);
+        Play("wait 2");
+        Assert.Equal(238, car2.transform.position.x, 1);
         Play("wait 3");
         Assert.True(car2.transform.position.x > 238.5f);
+        // The engine yaws a steering car; the upright fix keeps that heading.
+        car2.transform.rotation = Quaternion.Euler(0, 3, 0);
+        Play("wait 0.05");
+        Assert.Equal(3, car2.transform.eulerAngles.y, 1);
 
         car.transform.position = Bike.transform.position;
         Play("wait 0.05");
@@ -193,8 +205,11 @@ public class RideTests : GameTest
         Play("load BikeRacing", "wait 3");
         var velocity = Bike.GetComponent<Rigidbody>().velocity;
         var cameras = new[] { GameObject.Find("Camera"), GameObject.Find("Camera2") };
+        var rider = Part("character").position;
         Play("tap HayabusaBike crashBike");
         var ragdoll = All("HayabusaRagdoll(Clone)").Single();
+        Assert.True(ragdoll.activeSelf);
+        Assert.Equal(rider.z, ragdoll.transform.position.z, 0);
         var limbs = ragdoll.GetComponentsInChildren(typeof(Rigidbody)).Cast<Rigidbody>().ToList();
         Assert.Equal(4, limbs.Count);
         Assert.All(limbs.Skip(1), l => Assert.Equal(velocity.z * 0.5f, l.velocity.z, 0));

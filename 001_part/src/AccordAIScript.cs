@@ -61,13 +61,12 @@ public class AccordAIScript : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 
-		// Elapsed time is rounded to tenths and compared with exactly 0.5, so the indicators
-		// toggle roughly every half second; a frame that lands between 0.45 and 0.55 is needed,
-		// and a long frame can skip the window until the next match.
+		// Elapsed time is rounded to tenths, so the indicators toggle once it reaches 0.5, roughly
+		// every half second, even after a long frame.
 		float roundtime = Time.time - LastNotedTime;
 		roundtime = Mathf.Round (roundtime * 10) / 10;
 
-		if (roundtime == 0.5f) {
+		if (roundtime >= 0.5f) {
 			LastNotedTime = Time.time;
 			// Off phase turns off only the lamp for the current direction, while the on phase
 			// lights it only before the turn finishes, so a car that has turned stops blinking
@@ -109,7 +108,7 @@ public class AccordAIScript : MonoBehaviour {
 			distanceCovered = mTransform.position.z - startPoint;
 
 			// The lane change starts only once the car has travelled distanceToCover along z from
-			// where Start recorded it; until then and after turning, yaw is held at zero.
+			// where Start or setPosition recorded it; until then and after turning, yaw is held at zero.
 			if (!turned && distanceCovered >= GameControl.distanceToCover) {
 
 				switch (carPosition) {
@@ -175,8 +174,8 @@ public class AccordAIScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// Reactivates a pooled car and clears per-run state; the lane distances are measured from the
-	/// current x, so the car must already be placed before this is called.
+	/// Reactivates a pooled car and clears per-run state; the start point and lane distances are
+	/// measured from where it stands, so the car must already be placed before this is called.
 	/// </summary>
 	public void setPosition(CarDirection position)
 	{
@@ -190,6 +189,7 @@ public class AccordAIScript : MonoBehaviour {
 		TmLeftIndicator.GetComponent< Renderer> ().enabled = false;
 
 		carPosition = position;
+		startPoint = mTransform.position.z;
 		TotalDistanceRight = Mathf.Abs(TrackRightPos - mTransform.position.x);
 		TotalDistanceLeft = Mathf.Abs(TrackLeftPos - mTransform.position.x);
 	}

@@ -50,8 +50,8 @@ public class AccordAI_Script : MonoBehaviour {
 		GetComponent<Rigidbody>().centerOfMass = vect3;	
 		startPoint = _transform.position.z;
 		bike = GameObject.Find (GameControl.PlayerBike);
-		// Lane distances are taken from the spawn x in Start only; setPosition does not refresh
-		// them, so a car reused at a different x keeps stale totals.
+		// Lane distances are taken from the spawn x; setPosition takes them again from the x a
+		// reused car stands at.
 		TotalDistanceRight = Mathf.Abs(TrackRightPos - _transform.position.x);
 		TotalDistanceLeft = Mathf.Abs(TrackLeftPos - _transform.position.x);
 	}
@@ -61,7 +61,7 @@ public class AccordAI_Script : MonoBehaviour {
 	public void Update () {
 
 		//To stop the car flipping over
-		_transform.rotation = Quaternion.Euler (0, _transform.rotation.y, 0);
+		_transform.rotation = Quaternion.Euler (0, _transform.eulerAngles.y, 0);
 
 
 		if (carPosition == CarDirection.Static) {
@@ -76,6 +76,8 @@ public class AccordAI_Script : MonoBehaviour {
 				//to make the car move
 				FrontLeftWheel.motorTorque = inputTorque;
 				FrontRightWheel.motorTorque = inputTorque;
+				FrontLeftWheel.brakeTorque = 0;
+				FrontRightWheel.brakeTorque = 0;
 
 			} else {
 				FrontLeftWheel.motorTorque = 0;
@@ -165,6 +167,10 @@ public class AccordAI_Script : MonoBehaviour {
 		Reset ();
 		inputTorque = 50;
 		carPosition = position;
+		turned = false;
+		startPoint = _transform.position.z;
+		TotalDistanceRight = Mathf.Abs(TrackRightPos - _transform.position.x);
+		TotalDistanceLeft = Mathf.Abs(TrackLeftPos - _transform.position.x);
 		if(!gameObject.activeSelf)
 			gameObject.SetActive(true);
 		activated = false;

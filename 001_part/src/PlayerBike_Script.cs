@@ -384,7 +384,7 @@ public class PlayerBike_Script: MonoBehaviour
         
 		// At low speed, scripted traffic is spawned 50 ahead of bike2, one at a time. The return
 		// skips the rest of this frame. The Invoke calls pass the turn from car to car2, then to
-		// truck and car again, with five seconds between each.
+		// truck or car, whichever the bike's x allows first, with five seconds between each.
 		if(CurrentSpeed <= 10){
 			Sound.SetActive(false);
 			spark.SetActive(false);
@@ -392,6 +392,7 @@ public class PlayerBike_Script: MonoBehaviour
 				if(this.transform.position.x <= 258){
 					Instantiate(CarModel12, new Vector3(262,-40.2f,bike2.transform.position.z + 50), Quaternion.identity) ;
 					carCheck = false;
+					truckCheck = false;
 					Invoke("car1Func",5);
 					return;
 				}
@@ -657,7 +658,10 @@ public class PlayerBike_Script: MonoBehaviour
         var character = this.transform.Find("character");
         var character2 = this.transform.Find("character2");
         // Ragdoll is set in Start only for the four known bikes. For any other bike it stays null
-        // and this line throws.
+        // and this line throws. It takes the rider's place before its limbs get the bike's motion.
+        Ragdoll.transform.position = character.position;
+        Ragdoll.transform.rotation = character.rotation;
+        Ragdoll.SetActive(true);
         Component[] Limbs = Ragdoll.GetComponentsInChildren(typeof(Rigidbody));
         foreach (Rigidbody limb in Limbs) {
         	limb.collisionDetectionMode = CollisionDetectionMode.ContinuousDynamic;

@@ -62,12 +62,12 @@ public class TruckAIScript : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 
-		// Elapsed time is rounded to tenths and must equal 0.5, so the indicators toggle about
-		// every half second only when a frame falls in that window.
+		// Elapsed time is rounded to tenths, so the indicators toggle once it reaches 0.5, about
+		// every half second.
 		float roundtime = Time.time - LastNotedTime;
 		roundtime = Mathf.Round (roundtime * 10) / 10;
 
-		if (roundtime == 0.5f) {
+		if (roundtime >= 0.5f) {
 			LastNotedTime = Time.time;
 			if (Indicators) {
 				if (carPosition == CarDirection.Static) {
@@ -171,8 +171,8 @@ public class TruckAIScript : MonoBehaviour {
 
 
 	/// <summary>
-	/// The truck must be placed before this call, since lane totals are measured from its current
-	/// x.
+	/// The truck must be placed before this call, since its start point and lane totals are
+	/// measured from where it stands.
 	/// </summary>
 	public void setPosition(CarDirection position)
 	{
@@ -186,6 +186,7 @@ public class TruckAIScript : MonoBehaviour {
 		TmLeftIndicator.GetComponent< Renderer> ().enabled = false;
 
 		carPosition = position;
+		startPoint = mTransform.position.z;
 		TotalDistanceRight = Mathf.Abs(TrackRightPos - mTransform.position.x);
 		TotalDistanceLeft = Mathf.Abs(TrackLeftPos - mTransform.position.x);
 	}
