@@ -194,9 +194,8 @@ public class CarAIScript : MonoBehaviour
 							}
 
 					}
-					// Runs on any forward hit, including a Hurdle already handled above this
-					// frame, so its lane choice replaces the one made there.
-					if (Mathf.Round (transform.position.x) == Mathf.Round (roadPositionX [1])) {
+					// Runs on any forward hit that is not a Hurdle.
+					else if (Mathf.Round (transform.position.x) == Mathf.Round (roadPositionX [1])) {
 							
 							int rand = Random.Range (0, 10);
 							

@@ -15,8 +15,7 @@ public class Envoiment : MonoBehaviour {
 	//coing and Ramp positions
 	private static float[] coinsPos = {-1.12f, 0.02f, 1.12f};
 	/// <summary>
-	/// The lane index used for ramps is drawn over coinsPos, so this array must stay the same
-	/// length as coinsPos.
+	/// The lane index used for ramps, pos2, is drawn over this array.
 	/// </summary>
 	private static float[] rampPos = {-0.47f, 0.7f, 1.85f};
 
@@ -267,7 +266,7 @@ public class Envoiment : MonoBehaviour {
    // Ramps
 		pos2 = Random.Range (0, rampPos.Length);
 		// Ramps use their own x offsets from rampPos and a 10 degree roll from rampRotation.
-		Instantiate (Ramp1Prefab, new Vector3 (rampPos [pos], 3.52f, bike.transform.position.z + 90f), rampRotation);
+		Instantiate (Ramp1Prefab, new Vector3 (rampPos [pos2], 3.52f, bike.transform.position.z + 90f), rampRotation);
 		
  // Moving Cars
 		 
@@ -393,7 +392,7 @@ public class Envoiment : MonoBehaviour {
 		}
 		    // Ramps
 		pos2 = Random.Range (0, rampPos.Length);
-		Instantiate (Ramp3Prefab, new Vector3 (rampPos [pos], 3.56f, bike.transform.position.z + 165f), rampRotation);
+		Instantiate (Ramp3Prefab, new Vector3 (rampPos [pos2], 3.56f, bike.transform.position.z + 165f), rampRotation);
 
 			// Moving Cars
 			

@@ -191,7 +191,8 @@ public class HarleyVRodDef : MonoBehaviour {
             PlaySound.instance.laser_impact_sound();
             Destroy(other.gameObject);
             CollisionFalseScript.shieldCheck = true;
-            // The shield lasts 5 s of scaled time.
+            // The shield lasts 5 s of scaled time from the last one picked up.
+            CancelInvoke("ShieldCencalFunc");
             Invoke("ShieldCencalFunc",5);
         }
         if (other.gameObject.tag == "heathbox")

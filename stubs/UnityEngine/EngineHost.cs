@@ -1,5 +1,5 @@
 // Stand-in for the game engine's player loop (UnityEngine): scenes in build order, script messages
-// found by name (Awake, Start, FixedUpdate, Update, LateUpdate, OnGUI), Invoke, coroutines,
+// found by name (Awake, Start, FixedUpdate, Update, LateUpdate, OnGUI), Invoke and CancelInvoke, coroutines,
 // cloning and destroying objects, and one line printed for what a player would see or hear.
 using System;
 using System.Collections;
@@ -20,7 +20,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
-        static readonly List<(float due, Action run, MonoBehaviour owner)> timers = new List<(float, Action, MonoBehaviour)>();
+        static readonly List<(float due, Action run, MonoBehaviour owner, string name)> timers = new List<(float, Action, MonoBehaviour, string)>();
         static readonly List<(MonoBehaviour owner, IEnumerator routine)> routines = new List<(MonoBehaviour, IEnumerator)>();
         static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
         static int pendingScene = -1;
@@ -114,8 +114,11 @@ namespace UnityEngine
                     if (!b.awoken && g.activeInHierarchy) { b.awoken = true; Call(b, "Awake", null); }
         }
 
-        internal static void Later(float seconds, Action run, MonoBehaviour owner = null) =>
-            timers.Add((Time.time + seconds, run, owner));
+        internal static void Later(float seconds, Action run, MonoBehaviour owner = null, string name = null) =>
+            timers.Add((Time.time + seconds, run, owner, name));
+
+        internal static void Cancel(MonoBehaviour owner, string name) =>
+            timers.RemoveAll(t => t.owner == owner && t.name == name);
 
         internal static void StartRoutine(MonoBehaviour owner, IEnumerator routine)
         {

@@ -119,7 +119,9 @@ namespace UnityEngine
     {
         [NonSerialized] internal bool awoken, started;
 
-        public void Invoke(string method, float time) => EngineHost.Later(time, () => EngineHost.Call(this, method, null), this);
+        public void Invoke(string method, float time) => EngineHost.Later(time, () => EngineHost.Call(this, method, null), this, method);
+
+        public void CancelInvoke(string method) => EngineHost.Cancel(this, method);
 
         public Coroutine StartCoroutine(string method)
         {
