@@ -4,7 +4,6 @@ using GameSparks.Api.Requests;
 using UnityEngine.UI;
 using GameSparks.Api.Responses;
 using GameSparks.Core;
-using UnityScript.Lang;
 using GameSparks.Api.Messages;
 [System.Serializable]
 public class CreateScore : MonoBehaviour
@@ -19,10 +18,6 @@ public class CreateScore : MonoBehaviour
     }
 
     public virtual void SendScore()
-    {
-    }
-
-    public virtual void Main()
     {
     }
 }

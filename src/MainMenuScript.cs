@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 /// <summary>
 /// Main menu controller. Start seeds first-run save data and builds styles and layout rectangles
 /// from the screen size. Update routes the back key and refreshes the best score.
@@ -262,7 +260,7 @@ public class MainMenuScript : MonoBehaviour
             AdsGO.BroadcastMessage("hideLargeNativeAd", 0);
         }
         // Rebuilt every frame from saved prefs. A missing best score shows as 0.
-        Highscore.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, PlayerPrefs.GetInt(GameControl.BEST_SCORE_KEY));
+        Highscore.text = PlayerPrefs.GetInt(GameControl.BEST_SCORE_KEY).ToString();
     }
 
     public virtual void OnGUI()
@@ -470,10 +468,5 @@ public class MainMenuScript : MonoBehaviour
 
     public static void loadDisplayAd()
     {
-    }
-
-    public virtual void Main()
-    {
-
     }
 }

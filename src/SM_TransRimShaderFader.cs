@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 /// <summary>
 /// Fades the "_AllPower" shader value linearly from startStr. With the defaults it drops by 6 per
 /// second (3 x 2), reaching 0 after a third of a second and then going below.
@@ -29,9 +27,5 @@ public class SM_TransRimShaderFader : MonoBehaviour
         timeGoes += Time.deltaTime * speed * startStr;
         currStr = startStr - timeGoes;
         GetComponent<Renderer>().material.SetFloat("_AllPower", currStr);
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 /// <summary>
 /// Scrolls the main texture of one material slot. Offsets grow without bound: the default speedY of
 /// 0.5 gives 2 after 4 seconds. targetMaterialSlot must be a valid index into the renderer's
@@ -37,9 +35,5 @@ public class SM_UVScroller : MonoBehaviour
         timeWentY += Time.deltaTime * speedY;
         timeWentX += Time.deltaTime * speedX;
         GetComponent<Renderer>().materials[targetMaterialSlot].SetTextureOffset("_MainTex", new Vector2(timeWentX, timeWentY));
-    }
-
-    public virtual void Main()
-    {
     }
 }

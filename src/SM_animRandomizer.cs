@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 [System.Serializable]
 public class SM_animRandomizer : MonoBehaviour
 {
@@ -30,9 +28,5 @@ public class SM_animRandomizer : MonoBehaviour
         GetComponent<Animation>().Play(actualAnim.name);
         // The float Range includes both ends, so the speed lies between 0.7 and 1.5 by default.
         GetComponent<Animation>()[actualAnim.name].speed = UnityEngine.Random.Range(minSpeed, maxSpeed);
-    }
-
-    public virtual void Main()
-    {
     }
 }

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.UI;
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 [System.Serializable]
 public class SM_animSpeedRandomizer : MonoBehaviour
 {
@@ -22,9 +20,5 @@ public class SM_animSpeedRandomizer : MonoBehaviour
         // Gives each instance its own playback speed for the Animation's default clip. A clip must
         // be assigned.
         GetComponent<Animation>()[GetComponent<Animation>().clip.name].speed = UnityEngine.Random.Range(minSpeed, maxSpeed);
-    }
-
-    public virtual void Main()
-    {
     }
 }
