@@ -18,7 +18,6 @@ public class PlayerBike_Script: MonoBehaviour
 	private float EngineRPM;
     private Transform _transform;
     
-    //New variables
     [NonSerialized]
     public static int CurrentSpeed;
     public GameObject mphDisplay; //MPH display
@@ -155,7 +154,6 @@ public class PlayerBike_Script: MonoBehaviour
     
 	public PlayerBike_Script()
 	{
-		float a = 9.7f;
         EngineTorque = 1000f;
         MaxEngineRPM = 6000f;
         MinEngineRPM = 3000f;
@@ -173,7 +171,7 @@ public class PlayerBike_Script: MonoBehaviour
         TruckPosY = -40;
         CarPosY = -37;
         steerSensitivity = 1;
-        TiltRatio = (int)a;
+        TiltRatio = 9;
         AccelerometerUpdateInterval = 1.0f / 60.0f;
         LowPassKernelWidthInSeconds = 1.0f;
         // At 1/60 divided by 1.0, each call moves the filtered value about 1.7 percent toward the
@@ -349,36 +347,30 @@ public class PlayerBike_Script: MonoBehaviour
 		}
 		
         if(Input.acceleration.x> 0.2f || Input.GetAxis("Horizontal") > 0){
-            float z = Mathf.LerpAngle(steeringWheel.transform.rotation.z, -0.35f, 5 * Time.deltaTime);
             Quaternion local = steeringWheel.transform.rotation;
-        	local.z = z;
+        	local.z = Mathf.LerpAngle(steeringWheel.transform.rotation.z, -0.35f, 5 * Time.deltaTime);
             steeringWheel.transform.rotation = local;
         	
-            float z1 = Mathf.LerpAngle(rightsteeringWheel.transform.rotation.z, -0.35f, 5 * Time.deltaTime);
             Quaternion local1 = rightsteeringWheel.transform.rotation;
-        	local1.z = z1;
+        	local1.z = Mathf.LerpAngle(rightsteeringWheel.transform.rotation.z, -0.35f, 5 * Time.deltaTime);
         	rightsteeringWheel.transform.rotation = local1;
 		}
 		else if(Input.acceleration.x < -0.2f || Input.GetAxis("Horizontal") < 0){
-            float z = Mathf.LerpAngle(steeringWheel.transform.rotation.z, 0.35f, 5 * Time.deltaTime);
             Quaternion local = steeringWheel.transform.rotation;
-        	local.z = z;
+        	local.z = Mathf.LerpAngle(steeringWheel.transform.rotation.z, 0.35f, 5 * Time.deltaTime);
             steeringWheel.transform.rotation = local;
         	
-            float z1 = Mathf.LerpAngle(rightsteeringWheel.transform.rotation.z, 0.35f, 5 * Time.deltaTime);
             Quaternion local1 = rightsteeringWheel.transform.rotation;
-        	local1.z = z1;
+        	local1.z = Mathf.LerpAngle(rightsteeringWheel.transform.rotation.z, 0.35f, 5 * Time.deltaTime);
         	rightsteeringWheel.transform.rotation = local1;
 		}
 		else{
-            float z = Mathf.LerpAngle(steeringWheel.transform.rotation.z, 0f, 5 * Time.deltaTime);
             Quaternion local = steeringWheel.transform.rotation;
-        	local.z = z;
+        	local.z = Mathf.LerpAngle(steeringWheel.transform.rotation.z, 0f, 5 * Time.deltaTime);
             steeringWheel.transform.rotation = local;
         	
-            float z1 = Mathf.LerpAngle(rightsteeringWheel.transform.rotation.z, 0f, 5 * Time.deltaTime);
             Quaternion local1 = rightsteeringWheel.transform.rotation;
-        	local1.z = z1;
+        	local1.z = Mathf.LerpAngle(rightsteeringWheel.transform.rotation.z, 0f, 5 * Time.deltaTime);
         	rightsteeringWheel.transform.rotation = local1;
 		}
         
@@ -555,8 +547,7 @@ public class PlayerBike_Script: MonoBehaviour
         if(CurrentSpeed >= 50 && CurrentSpeed < 160){
         	
         	if(disForCars > 500){
-				float numbr = 200 ;
-				IncreaseInGap = numbr/60 ;
+				IncreaseInGap = 200f/60 ;
 	        	GapBetweenCars = 500 ;
 	        	// Worked example: IncreaseInGap is 200/60, about 3.33. At 100 speed the gap is 500
 	        	// + (60 - 60) * 3.33 = 500, and at 159 it is 500 + 59 * 3.33 = 696, so the spawn
@@ -570,8 +561,7 @@ public class PlayerBike_Script: MonoBehaviour
 		}
 		else if(CurrentSpeed >= 160 && CurrentSpeed < 240){
 			if(disForCars > 200){
-				float numbr = 400 ;
-				IncreaseInGap = numbr/80 ;
+				IncreaseInGap = 400f/80 ;
 	        	GapBetweenCars = 700 ;
 	        	// Worked example: IncreaseInGap is 400/80 = 5. At 160 the gap is 700 + 0 * 5 =
 	        	// 700, and at 239 it is 700 + 79 * 5 = 1095.
@@ -694,7 +684,7 @@ public class PlayerBike_Script: MonoBehaviour
     public virtual void SetTrack()
     {
 		//Set track when each track ends
-		long myId = (int)_transform.position.z;
+		long bikeZ = (int)_transform.position.z;
 		long track1EndZ =  (int)HighwayTrack1.transform.position.z;
 		long track2EndZ =  (int)HighwayTrack2.transform.position.z;
 		long track3EndZ =  (int)HighwayTrack3.transform.position.z;
@@ -702,7 +692,7 @@ public class PlayerBike_Script: MonoBehaviour
 		// The 100 to 150 window past a tile's z, together with the Placed flag, makes each tile
 		// trigger only once per pass. Clearing the other two flags re-arms them for their next
 		// pass.
-		if ( Track1Placed == false && myId >= track1EndZ + 100 && myId <= track1EndZ + 150 )
+		if ( Track1Placed == false && bikeZ >= track1EndZ + 100 && bikeZ <= track1EndZ + 150 )
 		{
 			//Set Current Track flag
 			Track1Placed = true;
@@ -712,14 +702,13 @@ public class PlayerBike_Script: MonoBehaviour
 			//Move 3rd track to end
 			HighwayTrack3.transform.position = HighwayTrack1.transform.position;
 			//Set end of track location +1097.2f
-			var highwayTrackX = HighwayTrack3.transform.position.z + 1097.2f;
 			var position = HighwayTrack3.transform.position;
-			position.z = highwayTrackX;
+			position.z += 1097.2f;
 			HighwayTrack3.transform.position = position;
 			// Roadside props are moved to 10 units past the new tile's start.
 			SetTrackElements((int)HighwayTrack3.transform.position.z);
 		}
-		else if ( Track2Placed == false && myId >= track2EndZ + 100 && myId <= track2EndZ + 150 )
+		else if ( Track2Placed == false && bikeZ >= track2EndZ + 100 && bikeZ <= track2EndZ + 150 )
 		{
 			Track1Placed = false;
 			Track2Placed = true;
@@ -729,13 +718,12 @@ public class PlayerBike_Script: MonoBehaviour
 			//Move 1st track to end
 			HighwayTrack1.transform.position = HighwayTrack2.transform.position;
 			
-			var highwayTrackX4 = HighwayTrack1.transform.position.z + 1097.2f;
-			var position4 = HighwayTrack1.transform.position;
-			position4.z = highwayTrackX4;
-			HighwayTrack1.transform.position = position4;
+			var position = HighwayTrack1.transform.position;
+			position.z += 1097.2f;
+			HighwayTrack1.transform.position = position;
 			SetTrackElements((int)HighwayTrack1.transform.position.z);
 		}
-		else if ( Track3Placed == false && myId >= track3EndZ + 100 && myId <= track3EndZ + 150 )
+		else if ( Track3Placed == false && bikeZ >= track3EndZ + 100 && bikeZ <= track3EndZ + 150 )
 		{
 			Track1Placed = false;
 			Track2Placed = false;
@@ -744,15 +732,14 @@ public class PlayerBike_Script: MonoBehaviour
 			
 			//Move 2nd track to end
 			HighwayTrack2.transform.position = HighwayTrack3.transform.position;
-			var highwayTrackX2 = HighwayTrack2.transform.position.z + 1097.2f;
-			var position2 = HighwayTrack2.transform.position;
-			position2.z = highwayTrackX2;
-			HighwayTrack2.transform.position = position2;
+			var position = HighwayTrack2.transform.position;
+			position.z += 1097.2f;
+			HighwayTrack2.transform.position = position;
 			SetTrackElements((int)HighwayTrack2.transform.position.z);
 		}
     }
     
-    # region "Bikes Change"
+    # region "Track and traffic"
 
     public virtual void SetTrackElements(int PositionZ)
 	{
@@ -761,17 +748,15 @@ public class PlayerBike_Script: MonoBehaviour
 		int i = UnityEngine.Random.Range(1,10);
 		switch(i){
 			case 1:
-				var tempBridgepositionZ = PositionZ + 10 ;
 				var positionBridge = TmBridge.position;
-				positionBridge.z = tempBridgepositionZ;
+				positionBridge.z = PositionZ + 10;
 				TmBridge.position = positionBridge;
 				break;
 			case 2:
 				// r is 1, 2 or 3, which selects one of the three banner textures.
 				int r = UnityEngine.Random.Range(1,4);
-				var tempBannerpositionZ = PositionZ + 10 ;
 				var positionBanner = TmBanner.position;
-				positionBanner.z = tempBannerpositionZ;
+				positionBanner.z = PositionZ + 10;
 				TmBanner.position = positionBanner;
 				if(r == 1)
 					TmBanner.transform.Find("welcome").GetComponent<Renderer>().material.mainTexture = texAnchorLogo;
@@ -781,45 +766,38 @@ public class PlayerBike_Script: MonoBehaviour
 					TmBanner.transform.Find("welcome").GetComponent<Renderer>().material.mainTexture = texCarRacing;
 				break;
 			case 3:
-				var tempSpeedLimitpositionZ = PositionZ + 10 ;
 				var positionSpeedLimit = TmSpeedLimit.position;
-				positionSpeedLimit.z = tempSpeedLimitpositionZ;
+				positionSpeedLimit.z = PositionZ + 10;
 				TmSpeedLimit.position = positionSpeedLimit;
 				break;
 			case 4:
-				var tempMooseWarningpositionZ = PositionZ + 10 ;
 				var positionMooseWarning = TmMooseWarning.position;
-				positionMooseWarning.z = tempMooseWarningpositionZ;
+				positionMooseWarning.z = PositionZ + 10;
 				TmMooseWarning.position = positionMooseWarning;
 				break;
 			case 5:
-				var tempWoodFencespositionZ = PositionZ + 10 ;
 				var positionWoodFences = TmWoodFences.position;
-				positionWoodFences.z = tempWoodFencespositionZ;
+				positionWoodFences.z = PositionZ + 10;
 				TmWoodFences.position = positionWoodFences;
 				break;
 			case 6:
-				var tempMooseWarningpositionZ2 = PositionZ + 10 ;
 				var positionMooseWarning2 = TmMooseWarning.position;
-				positionMooseWarning2.z = tempMooseWarningpositionZ2;
+				positionMooseWarning2.z = PositionZ + 10;
 				TmMooseWarning.position = positionMooseWarning2;
 				break;
 			case 7:
-				var tempWoodFencespositionZ2 = PositionZ + 10 ;
 				var positionWoodFences2 = TmWoodFencesRight.position;
-				positionWoodFences2.z = tempWoodFencespositionZ2;
+				positionWoodFences2.z = PositionZ + 10;
 				TmWoodFencesRight.position = positionWoodFences2;
 				break;
 			case 8:
-				var tempMooseWarningpositionZ3 = PositionZ + 10 ;
 				var positionMooseWarning3 = TmMooseWarningRight.position;
-				positionMooseWarning3.z = tempMooseWarningpositionZ3;
+				positionMooseWarning3.z = PositionZ + 10;
 				TmMooseWarningRight.position = positionMooseWarning3;
 				break;
 			case 9:
-				var tempSpeedLimitpositionZ2 = PositionZ + 10 ;
 				var positionSpeedLimit2 = TmSpeedLimitRight.position;
-				positionSpeedLimit2.z = tempSpeedLimitpositionZ2;
+				positionSpeedLimit2.z = PositionZ + 10;
 				TmSpeedLimitRight.position = positionSpeedLimit2;
 				break;
 		}
