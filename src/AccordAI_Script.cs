@@ -44,10 +44,9 @@ public class AccordAI_Script : MonoBehaviour {
 	// Use this for initialization
 	public void Start () {
 		// Lowering the centre of mass to y -1.5 helps keep the physics car from rolling over.
-		float num = -1.5f;
-		Vector3 vect3 = GetComponent<Rigidbody>().centerOfMass;
-		vect3.y = num;
-		GetComponent<Rigidbody>().centerOfMass = vect3;	
+		Vector3 centerOfMass = GetComponent<Rigidbody>().centerOfMass;
+		centerOfMass.y = -1.5f;
+		GetComponent<Rigidbody>().centerOfMass = centerOfMass;	
 		startPoint = _transform.position.z;
 		bike = GameObject.Find (GameControl.PlayerBike);
 		// Lane distances are taken from the spawn x; setPosition takes them again from the x a
@@ -119,11 +118,11 @@ public class AccordAI_Script : MonoBehaviour {
 			FrontRightWheel.steerAngle = 5*inputSteer;
 
 			//ray to detect hill
-			var hit1 = new Vector3 (_transform.position.x, _transform.position.y + 2, _transform.position.z + 7);
-			var forward = new Ray (hit1, _transform.TransformDirection (Vector3.forward));
+			var rayStart = new Vector3 (_transform.position.x, _transform.position.y + 2, _transform.position.z + 7);
+			var forward = new Ray (rayStart, _transform.TransformDirection (Vector3.forward));
 			// Ray starts 2 up and 7 ahead of the car and reaches 50 units; hitting Collider1 or
 			// Collider2 applies a heavier brake.
-			if (Physics.Raycast (hit1, _transform.TransformDirection (Vector3.forward), out hit, 50)) {
+			if (Physics.Raycast (rayStart, _transform.TransformDirection (Vector3.forward), out hit, 50)) {
 				Debug.DrawLine (forward.origin, hit.point);
 				if (hit.collider.gameObject.name == "Collider1" || hit.collider.gameObject.name == "Collider2") {
 					FrontLeftWheel.brakeTorque = 50;
@@ -204,9 +203,9 @@ public class AccordAI_Script : MonoBehaviour {
 
 							turned = true;
 							inputSteer = 0;
-							var niy = this.transform.rotation;
-							niy.y = 0;
-							this.transform.rotation = niy;
+							var rotation = this.transform.rotation;
+							rotation.y = 0;
+							this.transform.rotation = rotation;
 						}
 				}
 			}
@@ -243,9 +242,9 @@ public class AccordAI_Script : MonoBehaviour {
 						if (_transform.eulerAngles.y <= 1) {
 							turned = true;
 							inputSteer = 0;
-							var niy = this.transform.rotation;
-							niy.y = 0;
-							this.transform.rotation = niy;
+							var rotation = this.transform.rotation;
+							rotation.y = 0;
+							this.transform.rotation = rotation;
 						}
 
 				}

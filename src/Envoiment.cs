@@ -154,7 +154,7 @@ public class Envoiment : MonoBehaviour {
 		// exactly one diamond per three cycles. pos still holds the lane last drawn by a spawn, so
 		// the diamond lands in one of the three coin lanes.
 		if(counter==3){
-			GameObject x1= Instantiate(DiamondPrefab,new Vector3(coinsPos[pos], 3.5f, bike.transform.position.z+30f),heavyBikeRotation) as GameObject;
+			Instantiate(DiamondPrefab,new Vector3(coinsPos[pos], 3.5f, bike.transform.position.z+30f),heavyBikeRotation);
 			counter=0;
 		}
 	} 

@@ -83,8 +83,8 @@ public class HarleyVRodDef : MonoBehaviour {
         // The fuel-out branch runs once per life. powerOnce is restored by reStartFtn.
         if (PowerScript.powerEndCheck && powerOnce)
         {
-            (enginSound).GetComponent<AudioSource>().enabled = false;
-           (SideSparkRight.transform).GetComponent<AudioSource>().mute = true;
+            enginSound.GetComponent<AudioSource>().enabled = false;
+           SideSparkRight.GetComponent<AudioSource>().mute = true;
             SideSparkLeft.SetActive(false);
             TrafficHitCheck = false;
             PowerScript.powerEndCheck = false;
@@ -147,9 +147,9 @@ public class HarleyVRodDef : MonoBehaviour {
        
         FailedDia.SetActive(true);
         otherdia.SetActive(false);
-        scoreText2.text = distance + ("Km").ToString();
+        scoreText2.text = distance + "Km";
         coinsText2.text = coinsCount.ToString();
-        bestScoreText.text = bestScore + ("Km").ToString();
+        bestScoreText.text = bestScore + "Km";
         AudioListener.volume = 0;
         // timeScale is reset before loading AdScene so the next scene does not start frozen.
         Time.timeScale = 1;
@@ -206,14 +206,14 @@ public class HarleyVRodDef : MonoBehaviour {
         if (other.gameObject.tag == "Traffic") 
         {
             PlaySound.instance.play_whoosh_sound();
-            (enginSound).GetComponent<AudioSource>().enabled = false ;
+            enginSound.GetComponent<AudioSource>().enabled = false ;
             SideSparkRight.SetActive(false);
             SideSparkLeft.SetActive(false);
             PowerScript.powerEndCheck = false;
             fueldia.SetActive(false);
             levelFailedCrush.SetActive(true);
             CrushCheck = true;
-            (SideSparkRight.transform).GetComponent<AudioSource>().mute = true;
+            SideSparkRight.GetComponent<AudioSource>().mute = true;
             other.gameObject.SetActive(false);
             Invoke("reviveFtn", 2.5f);
         } 
@@ -275,7 +275,7 @@ public class HarleyVRodDef : MonoBehaviour {
     public void reStartFtn() {
         powerOnce = true;
         reviveOnce = true ;
-       (enginSound).GetComponent<AudioSource>().enabled = true;
+       enginSound.GetComponent<AudioSource>().enabled = true;
         if (MyAudioSettings.background == 1)
         {
             enginSound.GetComponent<AudioSource>().Play();
@@ -286,7 +286,7 @@ public class HarleyVRodDef : MonoBehaviour {
         transform.localEulerAngles = Vector3.zero;
         levelFailedCrush.SetActive(false);
         CrushCheck = false;
-        (SideSparkRight.transform).GetComponent<AudioSource>().mute = false;
+        SideSparkRight.GetComponent<AudioSource>().mute = false;
         FuelSound.SetActive(false);
     }
 }

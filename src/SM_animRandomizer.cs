@@ -23,8 +23,7 @@ public class SM_animRandomizer : MonoBehaviour
     {
         // The integer Range excludes its upper bound, so the index runs from 0 to Length-1.
         // animList must hold at least one clip.
-        float picker = Mathf.Round(UnityEngine.Random.Range(0, animList.Length));
-        actualAnim = animList[(int) picker];
+        actualAnim = animList[UnityEngine.Random.Range(0, animList.Length)];
         GetComponent<Animation>().Play(actualAnim.name);
         // The float Range includes both ends, so the speed lies between 0.7 and 1.5 by default.
         GetComponent<Animation>()[actualAnim.name].speed = UnityEngine.Random.Range(minSpeed, maxSpeed);
