@@ -26,7 +26,7 @@ public class CarAIScript : MonoBehaviour
 	float[] roadPositionX = new float[] { -3.3f, -2.15f, -1 };
 	int speedDivider = 2;
 	bool clearWay = true;
-	int flayerShowDistance = 60;
+	int playerShowDistance = 60;
 	bool isMoveable = true;
 	int layermasked = 512;
 
@@ -111,7 +111,7 @@ public class CarAIScript : MonoBehaviour
 															isMoveable = true;
 															// The indicator shows only if the player object
 															// exists and is closer than 60 units.
-															if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < flayerShowDistance && leftIndigator) {
+															if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < playerShowDistance && leftIndigator) {
 																	leftIndigator.SetActive (true);
 															}
 															Invoke ("clearWayTrue", 4f);
@@ -121,7 +121,7 @@ public class CarAIScript : MonoBehaviour
 													speedDivider = Random.Range (2, 3);
 													targetPosition = roadPositionX [2];
 													clearWay = false;
-													if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < flayerShowDistance && rightIndigator) {
+													if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < playerShowDistance && rightIndigator) {
 															rightIndigator.SetActive (true);
 													}
 													Invoke ("clearWayTrue", 4f);
@@ -138,7 +138,7 @@ public class CarAIScript : MonoBehaviour
 															speedDivider = Random.Range (2, 3);
 															targetPosition = roadPositionX [2];
 															clearWay = false;
-															if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < flayerShowDistance && rightIndigator) {
+															if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < playerShowDistance && rightIndigator) {
 																	rightIndigator.SetActive (true);
 															}
 															Invoke ("clearWayTrue", 4f);
@@ -148,7 +148,7 @@ public class CarAIScript : MonoBehaviour
 													speedDivider = Random.Range (2, 3);
 													targetPosition = roadPositionX [0];
 													clearWay = false;
-													if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < flayerShowDistance && leftIndigator) {
+													if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < playerShowDistance && leftIndigator) {
 															leftIndigator.SetActive (true);
 													}
 													Invoke ("clearWayTrue", 4f);
@@ -167,7 +167,7 @@ public class CarAIScript : MonoBehaviour
 											clearWay = false;
 											speedDivider = Random.Range (2, 3);
 											isMoveable = true;
-											if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < flayerShowDistance && rightIndigator) {
+											if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < playerShowDistance && rightIndigator) {
 													rightIndigator.SetActive (true);
 											}
 											Invoke ("clearWayTrue", 4f);
@@ -185,7 +185,7 @@ public class CarAIScript : MonoBehaviour
 											clearWay = false;
 											speedDivider = Random.Range (2, 3);
 											isMoveable = true;
-											if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < flayerShowDistance && leftIndigator) {
+											if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < playerShowDistance && leftIndigator) {
 													leftIndigator.SetActive (true);
 											}
 											Invoke ("clearWayTrue", 4f);
@@ -214,7 +214,7 @@ public class CarAIScript : MonoBehaviour
 													speedDivider = Random.Range (2, 3);
 													targetPosition = roadPositionX [0];
 													clearWay = false;
-													if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < flayerShowDistance && leftIndigator) {
+													if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < playerShowDistance && leftIndigator) {
 															leftIndigator.SetActive (true);
 													}
 													Invoke ("clearWayTrue", 4f);
@@ -226,7 +226,7 @@ public class CarAIScript : MonoBehaviour
 											speedDivider = Random.Range (2, 3);
 											targetPosition = roadPositionX [2];
 											clearWay = false;
-											if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < flayerShowDistance && rightIndigator) {
+											if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < playerShowDistance && rightIndigator) {
 													rightIndigator.SetActive (true);
 											}
 											Invoke ("clearWayTrue", 4f);
@@ -244,7 +244,7 @@ public class CarAIScript : MonoBehaviour
 													speedDivider = Random.Range (2, 3);
 													targetPosition = roadPositionX [2];
 													clearWay = false;
-													if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < flayerShowDistance && rightIndigator) {
+													if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < playerShowDistance && rightIndigator) {
 															rightIndigator.SetActive (true);
 													}
 													Invoke ("clearWayTrue", 4f);
@@ -254,7 +254,7 @@ public class CarAIScript : MonoBehaviour
 											speedDivider = Random.Range (2, 3);
 											targetPosition = roadPositionX [0];
 											clearWay = false;
-											if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < flayerShowDistance && leftIndigator) {
+											if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < playerShowDistance && leftIndigator) {
 													leftIndigator.SetActive (true);
 											}
 											Invoke ("clearWayTrue", 4f);
@@ -273,7 +273,7 @@ public class CarAIScript : MonoBehaviour
 									targetPosition = roadPositionX [1];
 									clearWay = false;
 									speedDivider = Random.Range (2, 3);
-									if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < flayerShowDistance && rightIndigator) {
+									if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < playerShowDistance && rightIndigator) {
 											rightIndigator.SetActive (true);
 									}
 									Invoke ("clearWayTrue", 4f);
@@ -291,7 +291,7 @@ public class CarAIScript : MonoBehaviour
 									targetPosition = roadPositionX [1];
 									clearWay = false;
 									speedDivider = Random.Range (2, 3);
-									if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < flayerShowDistance && leftIndigator) {
+									if (GameObject.Find ("FemaleSkaterWithBoardCustom") && Vector3.Distance (GameObject.Find ("FemaleSkaterWithBoardCustom").transform.position, transform.position) < playerShowDistance && leftIndigator) {
 											leftIndigator.SetActive (true);
 									}
 									Invoke ("clearWayTrue", 4f);

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawns rows of ten coins ahead of the bike whenever Destroy is true, cycling columns x 247, 259,
-/// 235. Also drops fuel refills when fuel runs low.
+/// Spawns rows of ten coins ahead of the bike whenever coinsRegenCheck is true, cycling columns
+/// x 247, 259, 235. Also drops fuel refills when fuel runs low.
 /// </summary>
 public class CoinScript : MonoBehaviour
 {
@@ -24,10 +24,10 @@ public class CoinScript : MonoBehaviour
 		public Quaternion heavyBikeRotation;
 		
 		/// <summary>
-		/// Static flags outlive the scene, so Start resets them. Destroy true requests the next
-		/// coin row.
+		/// Static flags outlive the scene, so Start resets them. coinsRegenCheck true requests the
+		/// next coin row (a coinsregen trigger sets it).
 		/// </summary>
-		public static bool Destroy;
+		public static bool coinsRegenCheck;
 		public static bool pos1;
 		public static bool pos2;
 		public static bool pos3;
@@ -50,7 +50,7 @@ public class CoinScript : MonoBehaviour
 		// Use this for initialization
 		void Start ()
 		{
-				Destroy = true;
+				coinsRegenCheck = true;
 				pos1 = true;
 				pos2 = false;
 				pos3 = false;
@@ -81,7 +81,7 @@ public class CoinScript : MonoBehaviour
 						Invoke ("powerCheckTrueFunc", 15f);
 				}
 		
-				if (Destroy == true) {
+				if (coinsRegenCheck == true) {
 						if (pos1) {
 
 							if(boostCheck)
@@ -108,9 +108,9 @@ public class CoinScript : MonoBehaviour
 								Instantiate (coin10Prefab, new Vector3 (coinsPos, -38f, bike.transform.position.z + 185), heavyBikeRotation);
 						
 												
-								// Clearing Destroy stops a new row spawning every frame; the next
-								// row waits until it is set true again.
-								Destroy = false;
+								// Clearing coinsRegenCheck stops a new row spawning every frame;
+								// the next row waits until it is set true again.
+								coinsRegenCheck = false;
 								pos1 = false;
 								pos2 = true;
 								pos3 = false;
@@ -138,7 +138,7 @@ public class CoinScript : MonoBehaviour
 								Instantiate (coin8Prefab, new Vector3 (coinsPos, -38f, bike.transform.position.z + 175), heavyBikeRotation);
 								Instantiate (coin9Prefab, new Vector3 (coinsPos, -38f, bike.transform.position.z + 180), heavyBikeRotation);
 								Instantiate (coin10Prefab, new Vector3 (coinsPos, -38f, bike.transform.position.z + 185), heavyBikeRotation);
-								Destroy = false;
+								coinsRegenCheck = false;
 								pos1 = false;
 								pos2 = false;
 								pos3 = true;
@@ -158,7 +158,7 @@ public class CoinScript : MonoBehaviour
 								Instantiate (coin10Prefab, new Vector3 (coinsPos, -38f, bike.transform.position.z + 185), heavyBikeRotation);
 						
 								
-								Destroy = false;
+								coinsRegenCheck = false;
 								// pos3 wraps back to pos1, completing the 247, 259, 235 cycle.
 								pos1 = true;
 								pos2 = false;

@@ -175,7 +175,7 @@ public class HarleyVRodDef : MonoBehaviour {
         }
         if (other.gameObject.tag == "coinsregen")
         {
-            CoinScript.Destroy = true;
+            CoinScript.coinsRegenCheck = true;
         }
         if (other.gameObject.tag == "booster")
         {

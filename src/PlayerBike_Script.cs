@@ -786,19 +786,19 @@ public class PlayerBike_Script: MonoBehaviour
 				TmMooseWarning.position = positionMooseWarning2;
 				break;
 			case 7:
-				var positionWoodFences2 = TmWoodFencesRight.position;
-				positionWoodFences2.z = PositionZ + 10;
-				TmWoodFencesRight.position = positionWoodFences2;
+				var positionWoodFencesRight = TmWoodFencesRight.position;
+				positionWoodFencesRight.z = PositionZ + 10;
+				TmWoodFencesRight.position = positionWoodFencesRight;
 				break;
 			case 8:
-				var positionMooseWarning3 = TmMooseWarningRight.position;
-				positionMooseWarning3.z = PositionZ + 10;
-				TmMooseWarningRight.position = positionMooseWarning3;
+				var positionMooseWarningRight = TmMooseWarningRight.position;
+				positionMooseWarningRight.z = PositionZ + 10;
+				TmMooseWarningRight.position = positionMooseWarningRight;
 				break;
 			case 9:
-				var positionSpeedLimit2 = TmSpeedLimitRight.position;
-				positionSpeedLimit2.z = PositionZ + 10;
-				TmSpeedLimitRight.position = positionSpeedLimit2;
+				var positionSpeedLimitRight = TmSpeedLimitRight.position;
+				positionSpeedLimitRight.z = PositionZ + 10;
+				TmSpeedLimitRight.position = positionSpeedLimitRight;
 				break;
 		}
     }
