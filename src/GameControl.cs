@@ -47,7 +47,7 @@ public class GameControl
     public static GameControl GetInstance()
     {
         if (instance == null)
-            instance = new GameControl { VolumeOn = PlayerPrefs.GetInt("SOUND", 1) == 1 };
+            instance = new GameControl { VolumeOn = MyAudioSettings.soundEffects == 1 };
         return instance;
     }
 

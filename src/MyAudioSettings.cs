@@ -11,6 +11,6 @@ public class MyAudioSettings {
     }
     public static int background
     {
-        get { return PlayerPrefs.GetInt("SOUND", 1); }
+        get { return soundEffects; }
     }
 }
